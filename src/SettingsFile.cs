@@ -16,19 +16,18 @@ public class SettingsFile
             return list;
 
         string text = File.ReadAllText(filePath);
-        // Only \r\n separates lines, and blank lines are dropped, so a file with bare \n endings
-        // reads as a single line.
-        string[] lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        // Lines end in \r\n or \n, and blank lines are dropped.
+        string[] lines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
         foreach (string line in lines)
         {
             string[] split = line.Split('=');
             // A line with no '=' or more than one is skipped. For example, "Port = 80 // listen
-            // port" gives name Port, value 80 and description listen port, and any text after a
-            // second // is dropped.
+            // port" gives name Port, value 80 and description listen port; the description is all
+            // the text after the first //.
             if (split.Length == 2)
             {
-                string[] split2 = split[1].Trim().Split(new string[] { "//" }, StringSplitOptions.None);
+                string[] split2 = split[1].Trim().Split(new string[] { "//" }, 2, StringSplitOptions.None);
                 Item item = new Item(split[0].Trim(), split2[0].Trim());
                 if (split2.Length > 1)
                     item = new Item(split[0].Trim(), split2[0].Trim(), split2[1].Trim());
@@ -52,6 +51,7 @@ public class SettingsFile
         try {
             File.WriteAllText(filePath, text);
         } catch {
+            return false;
         }
 
         return true;

@@ -33,6 +33,10 @@ public class SettingsFileTests
         AssertItem("Port", "80", "listen port", items[0]);
         AssertItem("Host", "example", null, items[1]);
         Assert.Empty(SettingsFile.Load(TempPath()));
+        items = LoadText("Port = 80 // listen port\nHost = example\n");
+        Assert.Equal(2, items.Count);
+        AssertItem("Host", "example", null, items[1]);
+        AssertItem("Url", "x", "see http://host", LoadText("Url = x\t// see http://host\r\n")[0]);
     }
 
     [Fact]
@@ -48,6 +52,7 @@ public class SettingsFileTests
         Assert.Equal(2, loaded.Count);
         AssertItem("Port", "80", "listen port", loaded[0]);
         AssertItem("Host", "example", null, loaded[1]);
+        Assert.False(SettingsFile.Save(Path.Combine(path + ".missing", "settings.txt"), items));
     }
 
     [Fact]
