@@ -41,7 +41,6 @@ public class SettingsFile
 
     public static bool Save(string filePath, List<Item> items)
     {
-        Load(filePath);
         string text = "";
         // The tab and // with the description are written only when Description is non-null,
         // matching how Load splits the description off.
@@ -49,6 +48,7 @@ public class SettingsFile
             text += entry.VariableName + " = " + entry.Value + (entry.Description != null ? "\t// " + entry.Description : "") + "\r\n";
 
         try {
+            Load(filePath);
             File.WriteAllText(filePath, text);
         } catch {
             return false;

@@ -53,6 +53,8 @@ public class SettingsFileTests
         AssertItem("Port", "80", "listen port", loaded[0]);
         AssertItem("Host", "example", null, loaded[1]);
         Assert.False(SettingsFile.Save(Path.Combine(path + ".missing", "settings.txt"), items));
+        using (FileStream locked = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            Assert.False(SettingsFile.Save(path, items));
     }
 
     [Fact]
