@@ -21,16 +21,16 @@ public class SettingsFile
 
         foreach (string line in lines)
         {
-            string[] split = line.Split('=');
+            string[] nameAndValue = line.Split('=');
             // A line with no '=' or more than one is skipped. For example, "Port = 80 // listen
             // port" gives name Port, value 80 and description listen port; the description is all
             // the text after the first //.
-            if (split.Length == 2)
+            if (nameAndValue.Length == 2)
             {
-                string[] split2 = split[1].Trim().Split(new string[] { "//" }, 2, StringSplitOptions.None);
-                Item item = new Item(split[0].Trim(), split2[0].Trim());
-                if (split2.Length > 1)
-                    item = new Item(split[0].Trim(), split2[0].Trim(), split2[1].Trim());
+                string[] valueAndDescription = nameAndValue[1].Trim().Split(new string[] { "//" }, 2, StringSplitOptions.None);
+                Item item = new Item(nameAndValue[0].Trim(), valueAndDescription[0].Trim());
+                if (valueAndDescription.Length > 1)
+                    item = new Item(nameAndValue[0].Trim(), valueAndDescription[0].Trim(), valueAndDescription[1].Trim());
 
                 list.Add(item);
             }
