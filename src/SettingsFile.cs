@@ -89,8 +89,8 @@ public class SettingsFile
             // as the same objects.
             foreach (Item item in b)
             {
-                var items = findItems(a, item.VariableName).ToArray();
-                if (items.Length > 0)
+                List<Item> items = findItems(a, item.VariableName);
+                if (items.Count > 0)
                     items[0].Value = item.Value;
                 else
                     a.Add(item);
